@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class main_menu : MonoBehaviour {
+
+	public virtual void OnMouseDown () {
+		Application.LoadLevel("Main Menu");
+	}
+}

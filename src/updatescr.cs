@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class updatescr : MonoBehaviour {
+
+
+	public virtual void Start (){}
+
+	public virtual void Update (){
+		// A missing "Coins" key reads as 0.
+		var coin_text = (PlayerPrefs.GetInt("Coins"))+string.Empty;
+		guiText.text = coin_text;
+		}
+}
