@@ -139,6 +139,9 @@ public class PatchesRandomizer : MonoBehaviour {
 		Destroy(GameObject.Find("Dashboard"));
 		transform.position = Vector3.zero;
 		transform.rotation = Quaternion.identity;
+		PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coinCount);
+		if (actualscore > PlayerPrefs.GetInt("Best Score"))
+			PlayerPrefs.SetInt("Best Score", actualscore);
 		gameoverYes.active = true;
 	}
 
