@@ -104,7 +104,7 @@ namespace UnityEngine
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			Vector3 p = transform.position;
-			hit = new WheelHit { point = new Vector3(p.x, 0, p.z), normal = Vector3.up, sidewaysSlip = rigidbody ? Vector3.Dot(rigidbody.velocity, transform.right) : 0 };
+			hit = new WheelHit { point = new Vector3(p.x, 0, p.z), normal = Vector3.up, sidewaysSlip = Vector3.Dot(rigidbody.velocity, transform.right) };
 			return true;
 		}
 	}

@@ -1,5 +1,6 @@
-// A stand-in for the Unity player: what it does and Unity has no API for. It holds the scene's
-// objects, the scenes by level name and the resources, loads levels and runs frames at 1/60 s.
+// A stand-in for the Unity engine, the Unity player's part: what it does and Unity has no API for.
+// It holds the scene's objects, the scenes by level name and the resources, loads levels and
+// runs frames at 1/60 s.
 using System;
 using System.Collections.Generic;
 using System.Linq;
