@@ -80,8 +80,8 @@ public class PatchesRandomizer : MonoBehaviour {
 		boxList = new List<GameObject>(); 
 		obstaclesList = new List<GameObject>(); 
 		coinsList = new List<GameObject>(); 
-		// Fixed capacity of 1000 slots; the slot index cnt grows by one per section and is never
-		// reset.
+		// Starts with 1000 slots and doubles when full; the slot index cnt grows by one per section
+		// and is never reset.
 		storedPrefabs = new GameObject[1000];
 		cmd = 1;
 		iCurrentPNum = 1;
@@ -343,6 +343,7 @@ public class PatchesRandomizer : MonoBehaviour {
 		nextPatchPos = newPatch;
 		boxList.Add(newPatch);
 		newPatch.transform.parent = parentPath.transform; 
+		if(cnt == storedPrefabs.Length) Array.Resize(ref storedPrefabs, cnt * 2);
 		storedPrefabs[cnt] = newPatch;
 			fapatchInitialDistance = fapatchInitialDistance +40; 
 		cnt++;
@@ -365,6 +366,7 @@ public class PatchesRandomizer : MonoBehaviour {
 		newPatch.transform.parent = parentPath.transform; 
 		previousPatchPos = newPatch;
 		boxList.Add(newPatch);
+		if(cnt == storedPrefabs.Length) Array.Resize(ref storedPrefabs, cnt * 2);
 		storedPrefabs[cnt] = newPatch;
 		cnt++;
 	}

@@ -63,6 +63,8 @@ public class JobTests
 		Assert.Equal(-440f, road.boxList.Min(b => b.transform.position.z));
 		Assert.Equal(80f, road.boxList.Max(b => b.transform.position.z));
 		Assert.False(coin);
+		Scenes.Drive(1000, 2400);
+		Assert.Equal(40080f, road.boxList.Max(b => b.transform.position.z));
 	}
 
 	[Fact]
