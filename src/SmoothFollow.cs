@@ -48,8 +48,7 @@ public class SmoothFollow : MonoBehaviour {
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
 		// Set the height of the camera
-		var m =  currentHeight;
-		var temp = transform.position; temp.y = m;  transform.position = temp;
+		var temp = transform.position; temp.y = currentHeight;  transform.position = temp;
 		
 		// Always look at the target
 		transform.LookAt (target);

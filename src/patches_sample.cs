@@ -15,8 +15,7 @@ public class patches_sample : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start ()
 	{
-		patches_sample myScript = this;
-		myScript.instantiateStartPatch ();
+		instantiateStartPatch ();
 	}
 	
 	// Update is called once per frame
@@ -28,11 +27,11 @@ public class patches_sample : MonoBehaviour {
 	{
 		
 		for (int i = 0; i < patchesPrefabs.Length; i++) {
-			GameObject newPatch = Instantiate (
+			Instantiate (
 				patchesPrefabs [i],
 				new Vector3 (0, 0, i * 40),
 				new Quaternion ()
-				) as GameObject;
+				);
 		}
 		
 		

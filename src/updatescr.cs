@@ -8,7 +8,6 @@ public class updatescr : MonoBehaviour {
 
 	public virtual void Update (){
 		// A missing "Coins" key reads as 0.
-		var coin_text = (PlayerPrefs.GetInt("Coins"))+string.Empty;
-		guiText.text = coin_text;
+		guiText.text = (PlayerPrefs.GetInt("Coins"))+string.Empty;
 		}
 }
