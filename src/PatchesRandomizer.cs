@@ -332,7 +332,7 @@ public class PatchesRandomizer : MonoBehaviour {
 	private void instantiateNextPatch() {
 		
 		GameObject newPatch = Instantiate(
-			patchesPrefabs[(UnityEngine.Random.Range(0,patchesPrefabs.Length))] as GameObject,
+			patchesPrefabs[UnityEngine.Random.Range(0,patchesPrefabs.Length)],
 			new Vector3(0, 0,fapatchInitialDistance),
 			new Quaternion()
 			) as GameObject;
@@ -358,7 +358,7 @@ public class PatchesRandomizer : MonoBehaviour {
 		
 		fapatchvaryDistance = fapatchvaryDistance - 40;
 		GameObject newPatch = Instantiate(
-			patchesPrefabs[(UnityEngine.Random.Range(0,patchesPrefabs.Length))] as GameObject,
+			patchesPrefabs[UnityEngine.Random.Range(0,patchesPrefabs.Length)],
 			new Vector3(0, 0,fapatchvaryDistance),
 			new Quaternion()
 			) as GameObject;
@@ -377,7 +377,7 @@ public class PatchesRandomizer : MonoBehaviour {
 		// within 23 units of the section start.
 		if(UnityEngine.Random.Range(0,4) ==  0){
 		GameObject box = Instantiate(
-			obstacles[UnityEngine.Random.Range(0,obstacles.Count)] as GameObject, 
+			obstacles[UnityEngine.Random.Range(0,obstacles.Count)], 
 			new Vector3(((UnityEngine.Random.Range(0,2)!=0) ?5:-5 ), 0,UnityEngine.Random.Range(x,x>=0? x -23:x +23)), 
 			new Quaternion()
 			) as GameObject;	

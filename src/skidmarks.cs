@@ -37,7 +37,7 @@ public class SkidmarkController : MonoBehaviour
         wheel_col = (WheelCollider)GetComponent(typeof(WheelCollider));
         // Without a Skidmarks object in the scene, skidmarks stays null and FixedUpdate draws
         // nothing.
-        if ((bool)FindObjectOfType(typeof(Skidmarks)))
+        if (FindObjectOfType(typeof(Skidmarks)))
         {
             skidmarks = (Skidmarks)FindObjectOfType(typeof(Skidmarks));
         } // if
@@ -49,7 +49,7 @@ public class SkidmarkController : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        if ((bool)skidmarks)
+        if (skidmarks)
         {
             WheelHit wheel_hit = new WheelHit();
             wheel_col.GetGroundHit(out wheel_hit);
