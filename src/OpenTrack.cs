@@ -4,7 +4,7 @@ using UnityEngine;
 public class OpenTrack : MonoBehaviour
 {
 
-    /*In this script we are checking wheather buy texture is assigned the particulSar Menu item
+    /*In this script we are checking whether buy texture is assigned the particular Menu item
      * Then they check if the player has the desired score
      */
      
@@ -170,7 +170,7 @@ public class OpenTrack : MonoBehaviour
     /// </summary>
     public virtual void insufficient()
     {
-        GameObject g = (GameObject)Instantiate(Resources.Load("insufficantcoins"),new Vector3((0.5F), (0.36F), (650)),new Quaternion());
+        GameObject g = (GameObject)Instantiate(Resources.Load("insufficantcoins"),new Vector3(0.5F, 0.36F, 650),new Quaternion());
         Destroy(g, 1);
     }
 

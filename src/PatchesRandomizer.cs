@@ -246,7 +246,7 @@ public class PatchesRandomizer : MonoBehaviour {
 				int newScore = actualscore - pastScore;
 				if (newScore >10) {
 					pastScore = actualscore;
-					trsnsspeed = trsnsspeed + 0.01f;;
+					trsnsspeed = trsnsspeed + 0.01f;
 				}
 			}
 			}
