@@ -286,7 +286,7 @@ public class PatchesRandomizer : MonoBehaviour {
 				Destroy(result[0]);
 				boxList.Remove(result[0]);
 				
-				fapatchvaryDistance = fapatchvaryDistance + 40;
+				fapatchvaryDistance = fapatchvaryDistance + fPatchDistance;
 				iCurrentPNum = iCurrentPNum + 1;
 				cmd+=1;
 			}
@@ -310,7 +310,7 @@ public class PatchesRandomizer : MonoBehaviour {
 				GameObject[] result = sa.ToArray();
 				Destroy(result[result.Length - 1]);
 				boxList.Remove(result[result.Length -1]);
-				fapatchInitialDistance =fapatchInitialDistance -40;
+				fapatchInitialDistance =fapatchInitialDistance -fPatchDistance;
 				iCurrentPNum -= 1;
 				cmd-=1;
 				
@@ -345,7 +345,7 @@ public class PatchesRandomizer : MonoBehaviour {
 		newPatch.transform.parent = parentPath.transform; 
 		if(cnt == storedPrefabs.Length) Array.Resize(ref storedPrefabs, cnt * 2);
 		storedPrefabs[cnt] = newPatch;
-			fapatchInitialDistance = fapatchInitialDistance +40; 
+			fapatchInitialDistance = fapatchInitialDistance +fPatchDistance; 
 		cnt++;
 		
 	}
@@ -356,7 +356,7 @@ public class PatchesRandomizer : MonoBehaviour {
 	/// </summary>
 	private void myPatch() {
 		
-		fapatchvaryDistance = fapatchvaryDistance - 40;
+		fapatchvaryDistance = fapatchvaryDistance - fPatchDistance;
 		GameObject newPatch = Instantiate(
 			patchesPrefabs[UnityEngine.Random.Range(0,patchesPrefabs.Length)],
 			new Vector3(0, 0,fapatchvaryDistance),
@@ -421,7 +421,7 @@ public class PatchesRandomizer : MonoBehaviour {
 			newPatch.transform.parent = parentPath.transform; 
 			storedPrefabs[i] = newPatch;
 			boxList.Add(newPatch);
-			fapatchInitialDistance = fapatchInitialDistance +40; 
+			fapatchInitialDistance = fapatchInitialDistance +fPatchDistance; 
 			cnt++;
 		}	
 		nextPatchPos = patchesPrefabs[0];
