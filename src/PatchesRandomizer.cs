@@ -177,18 +177,18 @@ public class PatchesRandomizer : MonoBehaviour {
 			// Same two-band scheme for life refills.
 			if (powerUpValue < 4 && powerUpValue > 2) {
 				if(powerCreated == false){
-					GameObject fuel = Instantiate(Resources.Load ("Life_Up"),new Vector3(0,1.74f,tPlayer.position.z + 100),new Quaternion()) as GameObject;
-					fuel.transform.parent= parentCoins.transform;
-					coinsList.Add(fuel);
+					GameObject lifeUp = Instantiate(Resources.Load ("Life_Up"),new Vector3(0,1.74f,tPlayer.position.z + 100),new Quaternion()) as GameObject;
+					lifeUp.transform.parent= parentCoins.transform;
+					coinsList.Add(lifeUp);
 					powerCreated = true;
 					powerCreated1 = false;
 				}
 			}
 			if (powerUpValue < 3 && powerUpValue > 0) {
 				if(powerCreated1 == false){
-					GameObject fuel = Instantiate(Resources.Load ("Life_Up"),new Vector3(0,1.74f,tPlayer.position.z + 175),new Quaternion()) as GameObject;
-					fuel.transform.parent= parentCoins.transform;
-					coinsList.Add(fuel);
+					GameObject lifeUp = Instantiate(Resources.Load ("Life_Up"),new Vector3(0,1.74f,tPlayer.position.z + 175),new Quaternion()) as GameObject;
+					lifeUp.transform.parent= parentCoins.transform;
+					coinsList.Add(lifeUp);
 					powerCreated1 = true;
 					powerCreated = false;
 				}
